@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Enemy : MonoBehaviour
+{
+	public float _Speed;
+}
