@@ -1428,7 +1428,12 @@ public class LocalizationTool : MonoBehaviour
 		return labelText;
 	}
 	
+	// Shows the child whose index is the saved language and hides the others
 	public void SetImg(Transform imgParent)
 	{
+		for (int i = 0; i < imgParent.childCount; i++)
+		{
+			imgParent.GetChild(i).gameObject.SetActive(i == PlayerPrefs.GetInt("Language"));
+		}
 	}
 }

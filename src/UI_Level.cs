@@ -53,7 +53,8 @@ public class UI_Level : MonoBehaviour
 
 		// MaxLevel is the first index whose unlock threshold is above the achievement count. With
 		// thresholds 0,3,6 and 4 achievements it becomes 2, so indices 0 and 1 are playable and
-		// index 2 shows the lock. If every threshold is met, the stored value is left unchanged.
+		// index 2 shows the lock. If every threshold is met, it is 60 and all levels are playable.
+		PlayerPrefs.SetInt("MaxLevel", 60);
 		for (int i = 0; i < 60; i++) 
 		{
 			if (DataGame.Instance.getAchNum() < DataInGame.Instance._LevelUnlock[i])
@@ -139,9 +140,10 @@ public class UI_Level : MonoBehaviour
 			_ButtonLevel[i].Find("SpriteLevelList/SpriteSpecial").gameObject.SetActive(false);
 		}
 
-		// The button at index MaxLevel is the next locked level and keeps its lock sprite.
-		// MaxLevel must be below 60 here.
-		_ButtonLevel[PlayerPrefs.GetInt("MaxLevel")].Find("SpriteLevelList/SpriteSpecial").gameObject.SetActive(true);
+		// The button at index MaxLevel is the next locked level and keeps its lock sprite. At 60
+		// no level is locked.
+		if (PlayerPrefs.GetInt("MaxLevel") < 60)
+			_ButtonLevel[PlayerPrefs.GetInt("MaxLevel")].Find("SpriteLevelList/SpriteSpecial").gameObject.SetActive(true);
 
 		// Levels past the next locked one are hidden completely.
 		for (int i = PlayerPrefs.GetInt("MaxLevel")+1; i < 60; i++) 

@@ -529,7 +529,8 @@ public class UI_Select : MonoBehaviour {
 	void ColorSelect (int colorID)
 	{
 		AudioController.Instance.playSFXButtonClick();
-		if(PlayerPrefs.GetInt ("Car"+_CurCarID+"Color"+colorID) == 0)
+		// Colour 0 is the car's base colour: it has no price, so it is only selected
+		if(colorID != 0 && PlayerPrefs.GetInt ("Car"+_CurCarID+"Color"+colorID) == 0)
 		{
 			int totalGold = PlayerPrefs.GetInt("Gold");
 			if(totalGold>=DataInGame.Instance._CarData[_CurCarID]._CarPrice*0.2f)
