@@ -9,7 +9,7 @@ using Xunit;
 // reads the log that the game and the stand-ins write
 public abstract class GameTest : IDisposable
 {
-	protected readonly StringWriter Log = new StringWriter();
+	readonly StringWriter _log = new StringWriter();
 	readonly TextWriter _console = Console.Out;
 
 	protected GameTest()
@@ -19,13 +19,15 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.DeleteAll();
 		UI_Main._DidGameGlobalControllerCreate = false;
 		Scenes.Register();
-		Console.SetOut(Log);
+		Console.SetOut(_log);
 	}
 
 	public void Dispose()
 	{
 		Console.SetOut(_console);
 	}
+
+	protected string Log => _log.ToString();
 
 	// Loads a scene as the game does and runs its first frame
 	protected static void Load(string scene)
@@ -35,16 +37,28 @@ public abstract class GameTest : IDisposable
 		Engine.Step();
 	}
 
+	// The race of a game mode (0 level 1), reached from the main menu that makes the global
+	// controller and the banner
+	protected static void Race(int mode)
+	{
+		Load("UIMain");
+		DataInGame.Instance._GameMode = mode;
+		PlayerPrefs.SetInt("CurLevel", 1);
+		Load("GameScene");
+	}
+
 	protected static GameObject At(string path)
 	{
 		GameObject go = Engine.At(path);
-		Assert.NotNull(go);
+		Assert.True(go != null, "no object at " + path);
 		return go;
 	}
 
-	protected static void Send(string path, string method)
+	// A button press: the message, then the frame in which it takes effect
+	protected static void Press(string path, string method)
 	{
 		At(path).SendMessage(method);
+		Engine.Step();
 	}
 
 	protected static string Text(string path)

@@ -12,7 +12,7 @@ public class SplashTests : GameTest
 		Assert.InRange(camera.backgroundColor.b, 0.45f, 0.6f);
 		Engine.Run(0.6f);
 		Assert.Equal("UILoading", Application.loadedLevelName);
-		Assert.Contains("Umeng: start Google Play", Log.ToString());
+		Assert.Contains("Umeng: start Google Play", Log);
 
 		camera = At("Main Camera").GetComponent<Camera>();
 		Engine.Run(3.2f);
