@@ -15,7 +15,7 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Engine.Reset();
-		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
+		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".txt");
 		PlayerPrefs.DeleteAll();
 		UI_Main._DidGameGlobalControllerCreate = false;
 		Scenes.Register();
