@@ -71,7 +71,7 @@ public class CameraControl : MonoBehaviour {
 
     if (target)
     {
-      forwardLook = target.forward; upLook = target.up;
+      forwardLook = target.up; upLook = target.forward;
       if (target.GetComponent<Rigidbody>()) targetBody = target.GetComponent<Rigidbody>();
     }
 

@@ -334,7 +334,7 @@ public class UI_Select : MonoBehaviour {
 		
 		for(int i=0;i<4;i++)
 		{
-			_LabelUpgradePrice[i].text = ""+DataInGame.Instance._CarData[_CurCarID]._CarPrice*(0.25f+0.05f*PlayerPrefs.GetInt("Car"+_CurCarID+"Upgrade"+i));
+			_LabelUpgradePrice[i].text = ""+Mathf.RoundToInt(DataInGame.Instance._CarData[_CurCarID]._CarPrice*(0.25f+0.05f*PlayerPrefs.GetInt("Car"+_CurCarID+"Upgrade"+i)));
 			if(PlayerPrefs.GetInt ("Car"+_CurCarID+"Upgrade"+i) == 5)
 			{
 				_LabelUpgradeLevel[i].gameObject.SetActive(false);
@@ -644,7 +644,7 @@ public class UI_Select : MonoBehaviour {
 				ShowConfirmPanel ();
 			}
 			
-			_LabelUpgradePrice[partID].text = ""+DataInGame.Instance._CarData[_CurCarID]._CarPrice*(0.25f+0.05f*PlayerPrefs.GetInt("Car"+_CurCarID+"Upgrade"+partID));
+			_LabelUpgradePrice[partID].text = ""+Mathf.RoundToInt(DataInGame.Instance._CarData[_CurCarID]._CarPrice*(0.25f+0.05f*PlayerPrefs.GetInt("Car"+_CurCarID+"Upgrade"+partID)));
 			if(PlayerPrefs.GetInt ("Car"+_CurCarID+"Upgrade"+partID) == 5)
 			{
 				_LabelUpgradeLevel[partID].gameObject.SetActive(false);

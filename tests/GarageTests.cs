@@ -191,33 +191,33 @@ public class GarageTests : GameTest
 	[Fact]
 	public void UpgradesRiseInPriceUpToFiveAndThenShowMax()
 	{
-		// 500 + 600 + 700 + 800 + 900 for car 1
-		Garage(1, 3500, true);
+		// 1500 + 1800 + 2100 + 2400 + 2700 for car 3, the label rounded as the charge is
+		Garage(3, 10500, true);
 		Send("Button_Upgrade");
 		string part = Root + "Sprite_Upgrade/Grid/Btn_SpeedUp/";
-		Assert.Equal("500", Text(part + "Sprite_ColorGold/Label"));
+		Assert.Equal("1500", Text(part + "Sprite_ColorGold/Label"));
 		Send("Button_Upgrade0");
-		Assert.Equal(3000, Pref("Gold"));
-		Assert.Equal(1, Pref("Car1Upgrade0"));
-		Assert.Equal("600", Text(part + "Sprite_ColorGold/Label"));
-		Assert.Equal(154 * 1.05f / 250, Slider("Label_Speed/Progress"), 4);
-		Assert.Equal(154f / 250, Slider("Label_Speed/Progress0"), 4);
+		Assert.Equal(9000, Pref("Gold"));
+		Assert.Equal(1, Pref("Car3Upgrade0"));
+		Assert.Equal("1800", Text(part + "Sprite_ColorGold/Label"));
+		Assert.Equal(162 * 1.05f / 250, Slider("Label_Speed/Progress"), 4);
+		Assert.Equal(162f / 250, Slider("Label_Speed/Progress0"), 4);
 		for (int i = 0; i < 4; i++)
 		{
 			Send("Button_Upgrade0");
 		}
 		Assert.Equal(0, Pref("Gold"));
-		Assert.Equal(5, Pref("Car1Upgrade0"));
+		Assert.Equal(5, Pref("Car3Upgrade0"));
 		Assert.True(Shown(part + "Label_Max"));
 		Assert.False(Shown(part + "Sprite_ColorGold"));
 
 		Send("Button_Upgrade0");
-		Assert.Equal(5, Pref("Car1Upgrade0"));
+		Assert.Equal(5, Pref("Car3Upgrade0"));
 		Assert.False(Shown(Root + "Panel_Confirm"));
 
 		Send("Button_Upgrade1");
 		Assert.True(Shown(Root + "Panel_Confirm"));
-		Assert.Equal(0, Pref("Car1Upgrade1"));
+		Assert.Equal(0, Pref("Car3Upgrade1"));
 	}
 
 	[Theory]

@@ -85,6 +85,8 @@ public class RaceTests : GameTest
 		Race(0);
 		Transform car = GameScene._Instance._Player;
 		Vector3 start = Cam.position;
+		Assert.InRange(Off(new Vector3(0, 2, -6)), 0, 0.01f);
+		Assert.InRange(Vector3.Dot(Cam.forward, Vector3.forward), 0.9f, 1);
 		car.position = new Vector3(0, 0, 100);
 		Engine.Run(3);
 		Assert.Equal(start, Cam.position);

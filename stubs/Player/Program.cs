@@ -87,7 +87,7 @@ public static class Program
 		foreach (UISprite sprite in t.gameObject.GetComponents<UISprite>())
 			line += "  sprite " + sprite.color;
 		foreach (Camera camera in t.gameObject.GetComponents<Camera>())
-			line += "  camera " + camera.backgroundColor;
+			line += "  camera " + camera.backgroundColor + " at " + t.position;
 		Console.WriteLine(line);
 		for (int i = 0; i < t.childCount; i++)
 		{

@@ -1,5 +1,6 @@
 // Stand-in for Unity's built-in components and physics: Camera, audio, Rigidbody, Collider,
-// Renderer and Material hold their values; there is no physics world, so the casts find nothing.
+// Renderer and Material hold their values, and audio logs each play and stop; there is no physics
+// world, so the casts find nothing.
 namespace UnityEngine
 {
 	public class Camera : Component
@@ -25,11 +26,13 @@ namespace UnityEngine
 		public void Play()
 		{
 			isPlaying = true;
+			Debug.Log("Sound: " + clip?.name + ", volume " + volume.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		public void Stop()
 		{
 			isPlaying = false;
+			Debug.Log("Sound: " + clip?.name + " stops");
 		}
 	}
 

@@ -38,6 +38,7 @@ namespace UnityEngine
 						foreach (string line in File.ReadAllLines(_filePath))
 						{
 							int at = line.LastIndexOf('=');
+							if (at < 0) continue;
 							_values[line.Substring(0, at)] = int.Parse(line.Substring(at + 1));
 						}
 					}
