@@ -68,6 +68,7 @@ public class AndroidSDKAdmob : MonoBehaviour
 		Debug.Log ("Show Banner3");
 		bv.LoadAd (request);
 		Debug.Log ("Show Banner4");
+		if (_BannerView != null) _BannerView.Destroy ();
 		_BannerView = bv;
 		Debug.Log ("Show Banner5");
 	}

@@ -71,7 +71,7 @@ public class CameraControl : MonoBehaviour {
 
     if (target)
     {
-      forwardLook = target.up; upLook = target.forward;
+      forwardLook = target.forward; upLook = target.up;
       if (target.GetComponent<Rigidbody>()) targetBody = target.GetComponent<Rigidbody>();
     }
 
@@ -81,8 +81,8 @@ public class CameraControl : MonoBehaviour {
     if (target && target.gameObject.activeSelf && !_stop)
     {
       // Update local look direction toward orientation of vehicle (in Y axis above XY plane)
-      targetForward = stayFlat ? new Vector3(target.up.x, 0, target.up.z) : target.up;
-      targetUp = stayFlat ? GlobalControl.worldUpDir : target.forward;
+      targetForward = stayFlat ? new Vector3(target.forward.x, 0, target.forward.z) : target.forward;
+      targetUp = stayFlat ? GlobalControl.worldUpDir : target.up;
 
       lookDir = Vector3.Slerp(lookDir,
           (xInput == 0 && yInput == 0) ?
@@ -175,8 +175,8 @@ public class CameraControl : MonoBehaviour {
     if (target && target.gameObject.activeSelf && !_stop)
     {
       // Update local look direction toward orientation of vehicle (in Y axis above XY plane)
-      targetForward = stayFlat ? new Vector3(target.up.x, 0, target.up.z) : target.up;
-      targetUp = stayFlat ? GlobalControl.worldUpDir : target.forward;
+      targetForward = stayFlat ? new Vector3(target.forward.x, 0, target.forward.z) : target.forward;
+      targetUp = stayFlat ? GlobalControl.worldUpDir : target.up;
 
       lookDir = Vector3.Slerp(lookDir,
           (xInput == 0 && yInput == 0) ?

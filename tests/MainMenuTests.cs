@@ -100,11 +100,14 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void BannerIsLoadedThenHiddenAtStart()
+	public void BannerIsLoadedThenHiddenAtStartAndTheOldOneDestroyedOnReturn()
 	{
 		Load("UIMain");
 		int loaded = Log.IndexOf("Ad: banner ca-app-pub-0000000000000000/0000000000 loaded");
 		Assert.InRange(loaded, 0, Log.IndexOf("Ad: banner hidden"));
+		Assert.DoesNotContain("Ad: banner destroyed", Log);
+		Load("UIMain");
+		Assert.Contains("Ad: banner destroyed", Log);
 	}
 
 	// The interstitial is requested at start only when ads are enabled

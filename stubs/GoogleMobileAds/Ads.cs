@@ -49,6 +49,11 @@ namespace GoogleMobileAds.Api
 		{
 			Debug.Log("Ad: banner hidden");
 		}
+
+		public void Destroy()
+		{
+			Debug.Log("Ad: banner destroyed");
+		}
 	}
 
 	public class InterstitialAd

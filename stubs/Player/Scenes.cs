@@ -91,12 +91,10 @@ public static class Scenes
 		cameraControl.distance = 6;
 		cameraControl.stayFlat = true;
 
-		// The car models' up axis is their driving direction
 		Transform carList = Cars("CarList");
 		for (int i = 0; i < carList.childCount; i++)
 		{
 			Transform car = carList.GetChild(i);
-			car.rotation = Quaternion.Euler(-90, 180, 0);
 			car.gameObject.AddComponent<Rigidbody>();
 			car.gameObject.AddComponent<CarControl>();
 			car.Find("Trigger").gameObject.AddComponent<Collider>();
