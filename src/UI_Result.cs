@@ -95,30 +95,30 @@ public class UI_Result : MonoBehaviour {
 					_SliderMedal[i].transform.parent.Find("LabelNum").GetComponent<UILabel>().text = string.Format("{0:0.0} SEC", speedNoNP);
 					break;
 				case TargetData.Target.NearPass:
-					// The int counts are cast to float so the ratio is fractional: 7 near passes
+					// The target value is a float, so the ratio is fractional: 7 near passes
 					// against a target of 10 gives 0.7 rather than 0.
-					_SliderMedal[i].value = Mathf.Clamp((float)((float)GameScene._Instance._TargetData._NearPassCount / (float)_TargetData[i]._TargetValue), 0f, 1f);
+					_SliderMedal[i].value = Mathf.Clamp(GameScene._Instance._TargetData._NearPassCount / _TargetData[i]._TargetValue, 0f, 1f);
 					_SliderMedal[i].transform.parent.Find("LabelName").GetComponent<UILabel>().text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.NEARPASS);
 					_SliderMedal[i].transform.parent.Find("LabelTarget").GetComponent<UILabel>().text = ""+_TargetData[i]._TargetValue+" TIMES";
 					int nearPassCount = GameScene._Instance._TargetData._NearPassCount;
 					_SliderMedal[i].transform.parent.Find("LabelNum").GetComponent<UILabel>().text = string.Format("{0:0} TIMES", nearPassCount);
 					break;
 				case TargetData.Target.NPCombo:
-					_SliderMedal[i].value = Mathf.Clamp((float)((float)GameScene._Instance._TargetData._NearPassBestCombo / (float)_TargetData[i]._TargetValue), 0f, 1f);
+					_SliderMedal[i].value = Mathf.Clamp(GameScene._Instance._TargetData._NearPassBestCombo / _TargetData[i]._TargetValue, 0f, 1f);
 					_SliderMedal[i].transform.parent.Find("LabelName").GetComponent<UILabel>().text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.NEARPASSCOMBO);
 					_SliderMedal[i].transform.parent.Find("LabelTarget").GetComponent<UILabel>().text = ""+_TargetData[i]._TargetValue+" TIMES";
 					int nearPassCombo = GameScene._Instance._TargetData._NearPassBestCombo;
 					_SliderMedal[i].transform.parent.Find("LabelNum").GetComponent<UILabel>().text = string.Format("{0:0} TIMES", nearPassCombo);
 					break;
 				case TargetData.Target.ReverseDrive:
-					_SliderMedal[i].value = Mathf.Clamp((float)(GameScene._Instance._TargetData._ReverseDrive / _TargetData[i]._TargetValue), 0f, 1f);
+					_SliderMedal[i].value = Mathf.Clamp(GameScene._Instance._TargetData._ReverseDrive / _TargetData[i]._TargetValue, 0f, 1f);
 					_SliderMedal[i].transform.parent.Find("LabelName").GetComponent<UILabel>().text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.REVERSEDRIVE);
 					_SliderMedal[i].transform.parent.Find("LabelTarget").GetComponent<UILabel>().text = ""+_TargetData[i]._TargetValue+" SEC";
 					float reverseDrive = GameScene._Instance._TargetData._ReverseDrive;
 					_SliderMedal[i].transform.parent.Find("LabelNum").GetComponent<UILabel>().text = string.Format("{0:0.0} SEC", reverseDrive);
 					break;
 				case TargetData.Target.RDContinuous:
-					_SliderMedal[i].value = Mathf.Clamp((float)(GameScene._Instance._TargetData._ReverseDriveBestCombo / _TargetData[i]._TargetValue), 0f, 1f);
+					_SliderMedal[i].value = Mathf.Clamp(GameScene._Instance._TargetData._ReverseDriveBestCombo / _TargetData[i]._TargetValue, 0f, 1f);
 					_SliderMedal[i].transform.parent.Find("LabelName").GetComponent<UILabel>().text = LocalizationTool.Instance.SetText(LocalizationTool.LabelID.REVERSEDRIVECOMBO);
 					_SliderMedal[i].transform.parent.Find("LabelTarget").GetComponent<UILabel>().text = ""+_TargetData[i]._TargetValue+" SEC";
 					float reverseDriveCombo = GameScene._Instance._TargetData._ReverseDriveBestCombo;
@@ -161,12 +161,12 @@ public class UI_Result : MonoBehaviour {
 		// under 100 gives 0.
 		_ScoreGold = DataInGame.Instance._Score / 100;
 		// 100 coins per km, rounded: 1.5 km gives 150.
-		_DistanceGold = Mathf.RoundToInt((float)(km * 100));
+		_DistanceGold = Mathf.RoundToInt(km * 100);
 		// 20 coins per near pass.
-		_NearPassGold = (int)((float)nearPass) * 20;
+		_NearPassGold = nearPass * 20;
 		// 5 coins per second, rounded: 12.34 s gives 61.7, which rounds to 62.
-		_SpeedGold = Mathf.RoundToInt((float)(achSpeed * 5));
-		_ReverseGold = Mathf.RoundToInt((float)(achReverse * 5));
+		_SpeedGold = Mathf.RoundToInt(achSpeed * 5);
+		_ReverseGold = Mathf.RoundToInt(achReverse * 5);
 		_TotalGold = _ScoreGold + _DistanceGold + _NearPassGold + _SpeedGold + _ReverseGold;
 
 		// Doubling is applied before crediting, so the stored gold and the shown total agree.
