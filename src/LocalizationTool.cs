@@ -79,9 +79,9 @@ public class LocalizationTool : MonoBehaviour
 	
 				if (_Instance == null)
 				{
-					GameObject facebookObj = new GameObject("_LocalizationTool");
-					DontDestroyOnLoad(facebookObj);
-					_Instance = facebookObj.AddComponent<LocalizationTool>();
+					GameObject container = new GameObject("_LocalizationTool");
+					DontDestroyOnLoad(container);
+					_Instance = container.AddComponent<LocalizationTool>();
 				}
 			}
 			return _Instance;
