@@ -47,8 +47,7 @@ public class ButtonSelectLevel : MonoBehaviour {
 		int _MapID = LevelObject.GetComponent<LevelController>()._MapID;
 		LevelInfoList.Find("Sprite" + (_MapID + 1)).gameObject.SetActive(true);
 		
-		System.Collections.Generic.List<TargetData> tmpData = new System.Collections.Generic.List<TargetData>();
-		tmpData = LevelObject.GetComponent<LevelController>()._LevelData._TargetData;
+		System.Collections.Generic.List<TargetData> tmpData = LevelObject.GetComponent<LevelController>()._LevelData._TargetData;
 		
 		for (int i = 0; i < 3; i++)
 		{

@@ -227,7 +227,7 @@ public class UI_Level : MonoBehaviour
 		// mid-animation.
 		yield return new WaitForSeconds (0.4f);
 
-		GameObject.Find("UI Root").transform.Find("PanelLevelInfo").gameObject.SetActive(false);;
+		GameObject.Find("UI Root").transform.Find("PanelLevelInfo").gameObject.SetActive(false);
 	}
 
 	public void ButtonStartLevel()

@@ -172,15 +172,15 @@ public class UI_Select : MonoBehaviour {
 		}
 		
 		// Fixed UI Update
-		_LabelSpeed0 = _SpriteTop.Find ("Label_Speed").GetComponent<UILabel>();;
-		_LabelAcc0 = _SpriteTop.Find ("Label_Acc").GetComponent<UILabel>();;
-		_LabelHandle0 = _SpriteTop.Find ("Label_Handle").GetComponent<UILabel>();;
-		_LabelBrake0 = _SpriteTop.Find ("Label_Brake").GetComponent<UILabel>();;
+		_LabelSpeed0 = _SpriteTop.Find ("Label_Speed").GetComponent<UILabel>();
+		_LabelAcc0 = _SpriteTop.Find ("Label_Acc").GetComponent<UILabel>();
+		_LabelHandle0 = _SpriteTop.Find ("Label_Handle").GetComponent<UILabel>();
+		_LabelBrake0 = _SpriteTop.Find ("Label_Brake").GetComponent<UILabel>();
 		
-		_LabelSpeed1 = _SpriteUpgrade.Find ("Grid/Btn_SpeedUp/Label").GetComponent<UILabel>();;
-		_LabelAcc1 = _SpriteUpgrade.Find ("Grid/Btn_AccUp/Label").GetComponent<UILabel>();;
-		_LabelHandle1 = _SpriteUpgrade.Find ("Grid/Btn_HandleUp/Label").GetComponent<UILabel>();;
-		_LabelBrake1 = _SpriteUpgrade.Find ("Grid/Btn_BrakeUp/Label").GetComponent<UILabel>();;  
+		_LabelSpeed1 = _SpriteUpgrade.Find ("Grid/Btn_SpeedUp/Label").GetComponent<UILabel>();
+		_LabelAcc1 = _SpriteUpgrade.Find ("Grid/Btn_AccUp/Label").GetComponent<UILabel>();
+		_LabelHandle1 = _SpriteUpgrade.Find ("Grid/Btn_HandleUp/Label").GetComponent<UILabel>();
+		_LabelBrake1 = _SpriteUpgrade.Find ("Grid/Btn_BrakeUp/Label").GetComponent<UILabel>();  
 		
 		_LabelMax[0] = _SpriteUpgrade.Find ("Grid/Btn_SpeedUp/Label_Max").GetComponent<UILabel>();
 		_LabelMax[1] = _SpriteUpgrade.Find ("Grid/Btn_AccUp/Label_Max").GetComponent<UILabel>();
